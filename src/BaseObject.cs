@@ -10,8 +10,7 @@ public class BaseObject : MonoBehaviour {
     public int Type { get { return type; } }
 
 	protected virtual void Update () {
-        // Speed scales with the length of direction: spawners pass unit vectors, while Pulse
-        // passes raw offsets.
+        // Speed scales with the length of direction; the spawners and Pulse pass unit vectors.
         transform.Translate(direction * speed * Time.deltaTime);
 	}
 

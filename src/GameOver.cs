@@ -42,8 +42,9 @@ public class GameOver : MonoBehaviour
 
         pressAnyKey.CrossFadeAlpha(1, 1, true);
 
-        // anyKey is true while a key is held, so a key still down here reloads at once.
-        while (!Input.anyKey) 
+        // anyKeyDown is true only in the frame a key is pressed, so a key still held from play
+        // does not reload.
+        while (!Input.anyKeyDown) 
         {
             yield return null;
         }

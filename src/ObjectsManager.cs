@@ -134,9 +134,8 @@ public class ObjectsManager : MonoBehaviour {
             // Degrees to radians; 90° gives the spawn point (0, radius, 0).
             angle *= Mathf.PI / 180;
 
-            // The int overload excludes its upper bound, so Count - 1 leaves out the newest entry;
-            // with a single entry the result is always 0.
-            int index = energyIndexList[Random.Range(0, energyIndexList.Count - 1)];
+            // The int overload excludes its upper bound, so every entry can be picked.
+            int index = energyIndexList[Random.Range(0, energyIndexList.Count)];
 
             if (index == 0) {
                 // The first inactive object is reused. A new instance is added only when the loop
@@ -192,7 +191,7 @@ public class ObjectsManager : MonoBehaviour {
             float angle = Random.Range(0f, 360f);
             angle *= Mathf.PI / 180;
 
-            int index = gamaIndexList[Random.Range(0, gamaIndexList.Count - 1)];
+            int index = gamaIndexList[Random.Range(0, gamaIndexList.Count)];
 
             if (index == 0) {
                 for (int i = 0; i < smallGamaRayObjects.Count; i++) {

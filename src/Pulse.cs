@@ -23,10 +23,8 @@ public class Pulse : MonoBehaviour {
 
             for (int i = 0; i < col.Length; i++) {
                 if (col[i].CompareTag("GamaRay")) {
-                    // dir is not normalized and BaseObject scales movement by its length, so a ray
-                    // 4 units away moves at four times its speed.
                     Vector3 dir = col[i].transform.position - transform.position;
-                    col[i].GetComponent<BaseObject>().SetDirection(dir);
+                    col[i].GetComponent<BaseObject>().SetDirection(dir.normalized);
                 }
             }
         }

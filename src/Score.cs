@@ -16,17 +16,18 @@ public class Score : MonoBehaviour {
 	/// </summary>
 	public void StartScoreCount(){
         running = true;
-        StartCoroutine (ScoreTimerCount ());
+        StartCoroutine ("ScoreTimerCount");
     }
 
     public void StopScoreCount(){
         running = false;
+        StopCoroutine ("ScoreTimerCount");
         Debug.Log("Stop score");
     }
 
 	IEnumerator ScoreTimerCount() {
         while (running) {
-            // +10 at once, then once a second until running is checked false.
+            // +10 at once, then once a second until StopScoreCount.
             IncreaseScore(10);
 
             Debug.LogWarning("Score coroutine running!");

@@ -46,7 +46,10 @@ public class JobTests : PlayTest {
         Assert.Equal(0.4f, EnergyBar, 3);
         Assert.Equal(0.3f, GameObject.Find("Ring 1").GetComponent<SpriteRenderer>().color.a);
         Assert.Equal(1, GameObject.Find("Ring 2").GetComponent<SpriteRenderer>().color.a);
-        Assert.True((ray.transform.position - Electron).magnitude > 4);
+        // Pushed away at its own speed, whatever its distance from the pulse.
+        float pushed = (ray.transform.position - Electron).magnitude;
+        Program.Play("none", 1);
+        Assert.Equal(5, (ray.transform.position - Electron).magnitude - pushed, 1);
 
         // Down from the middle ring costs 2.
         Press("down");
@@ -145,7 +148,8 @@ public class JobTests : PlayTest {
 
             int score = ScoreShown;
             float proton = GameObject.Find("Proton 1").transform.position.magnitude;
-            Program.Play("none", 15);
+            // A steering key held through Game Over does not bring the start screen back.
+            Program.Play("left", 15);
             Assert.True(GameObject.Find("Proton 1").transform.position.magnitude > proton + 10);
             Assert.Equal(score, ScoreShown);
             Assert.Empty(InFlight(Tags.gamaTag));

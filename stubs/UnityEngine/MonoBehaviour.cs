@@ -125,6 +125,7 @@ namespace UnityEngine {
             }
             MonoBehaviour.StepCoroutines();
             GameObject.all.RemoveAll(g => g.destroyed);
+            Input.keysLastFrame = new HashSet<string>(Input.heldKeys);
         }
 
         static List<MonoBehaviour> Behaviours() {
@@ -145,8 +146,14 @@ namespace UnityEngine {
     /// </summary>
     public static class Input {
         public static readonly HashSet<string> heldKeys = new HashSet<string>();
+        internal static HashSet<string> keysLastFrame = new HashSet<string>();
 
         public static bool anyKey => heldKeys.Count > 0;
+
+        /// <summary>
+        /// True in the frame a key is pressed.
+        /// </summary>
+        public static bool anyKeyDown => !heldKeys.IsSubsetOf(keysLastFrame);
 
         /// <summary>
         /// Raw: -1, 0 or 1 from the arrow keys held.
