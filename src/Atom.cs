@@ -28,7 +28,7 @@ public class Atom : MonoBehaviour {
             col.gameObject.SetActive(false);
             int type = col.GetComponent<BaseObject>().Type;
 
-            if (col.CompareTag("GamaRay")) {
+            if (col.CompareTag(Tags.gamaTag)) {
                 // The ray was just deactivated, so EmitGama's pool search can reuse this same
                 // object and send it back outward.
                 objectsManager.EmitGama(col.GetComponent<GamaRayObject>().Type);
@@ -37,7 +37,7 @@ public class Atom : MonoBehaviour {
                 //play clip
                 audioSource.PlayOneShot(badHit[type]);
             }
-            else if (col.CompareTag("Energy")){
+            else if (col.CompareTag(Tags.energyTag)){
                 score.IncreaseScore(50);
 
                 //play clip

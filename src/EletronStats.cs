@@ -25,7 +25,7 @@ public class EletronStats : MonoBehaviour {
         Collider2D col = Physics2D.OverlapCircle(transform.position, radius, objectsLayer);
 
         if (col) {
-            if(col.CompareTag("Energy")) {
+            if(col.CompareTag(Tags.energyTag)) {
                 BaseObject object2 = col.GetComponent<BaseObject>();
 
                 // Type 0 gives 1 energy, any other type gives 2.
@@ -37,7 +37,7 @@ public class EletronStats : MonoBehaviour {
                 audioSource.PlayOneShot(energyAbsorbClip);
                 score.IncreaseScore(50);
             }
-            else if (col.CompareTag("GamaRay")) {
+            else if (col.CompareTag(Tags.gamaTag)) {
                 // A ray caught by the electron costs 1 energy and 100 score.
                 IncreaseEnergy(-1);
                 audioSource.PlayOneShot(gamaAbsorbClip);

@@ -22,7 +22,7 @@ public class Pulse : MonoBehaviour {
             audioSource.PlayOneShot(pushedObjectClip);
 
             for (int i = 0; i < col.Length; i++) {
-                if (col[i].CompareTag("GamaRay")) {
+                if (col[i].CompareTag(Tags.gamaTag)) {
                     Vector3 dir = col[i].transform.position - transform.position;
                     col[i].GetComponent<BaseObject>().SetDirection(dir.normalized);
                 }
