@@ -63,8 +63,6 @@ public class Eletron : MonoBehaviour {
     }
 	
 	void Update () {
-        float speedMove = this.speedMove  * Time.deltaTime;
-
         if (Input.GetAxis("Horizontal") != 0) {
             // Negative, so positive input turns clockwise; this rotates the parent and carries the
             // electron around its orbit.

@@ -26,10 +26,8 @@ public class EletronStats : MonoBehaviour {
 
         if (col) {
             if(col.CompareTag(Tags.energyTag)) {
-                BaseObject object2 = col.GetComponent<BaseObject>();
-
                 // Type 0 gives 1 energy, any other type gives 2.
-                if (object2.Type == 0)
+                if (col.GetComponent<BaseObject>().Type == 0)
                     IncreaseEnergy(1);
                 else
                     IncreaseEnergy(2);

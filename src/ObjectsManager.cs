@@ -101,7 +101,7 @@ public class ObjectsManager : MonoBehaviour {
     void InstantiateAllObjects() {
         for (int i = 0; i < energy.Length; i++) {
             for (int j = 0; j < ammountOfObjects; j++) {
-                GameObject obj2 = Instantiate(energy[i], Vector3.zero, Quaternion.identity) as GameObject;
+                GameObject obj2 = Instantiate(energy[i], Vector3.zero, Quaternion.identity);
                 obj2.SetActive(false);
                 obj2.transform.SetParent(objectsParent);
 
@@ -114,7 +114,7 @@ public class ObjectsManager : MonoBehaviour {
 
         for (int i = 0; i < gamaRay.Length; i++) {
             for (int j = 0; j < ammountOfObjects; j++) {
-                GameObject obj2 = Instantiate(gamaRay[i], Vector3.zero, Quaternion.identity) as GameObject;
+                GameObject obj2 = Instantiate(gamaRay[i], Vector3.zero, Quaternion.identity);
                 obj2.SetActive(false);
                 obj2.transform.SetParent(objectsParent);
 
@@ -150,7 +150,7 @@ public class ObjectsManager : MonoBehaviour {
                         break;
                     }
                     else if (i == smallEnergyObjects.Count - 1) {
-                        GameObject obj2 = Instantiate(energy[0], new Vector3(Mathf.Cos(angle) * radius, Mathf.Sin(angle) * radius, 0), Quaternion.identity) as GameObject;
+                        GameObject obj2 = Instantiate(energy[0], new Vector3(Mathf.Cos(angle) * radius, Mathf.Sin(angle) * radius, 0), Quaternion.identity);
                         obj2.transform.SetParent(objectsParent);
                         obj2.GetComponent<BaseObject>().SetDirection(-obj2.transform.position.normalized);
                         smallEnergyObjects.Add(obj2);
@@ -167,7 +167,7 @@ public class ObjectsManager : MonoBehaviour {
                         break;
                     }
                     else if (i == medEnergyObjects.Count - 1) {
-                        GameObject obj2 = Instantiate(energy[1], new Vector3(Mathf.Cos(angle) * radius, Mathf.Sin(angle) * radius, 0), Quaternion.identity) as GameObject;
+                        GameObject obj2 = Instantiate(energy[1], new Vector3(Mathf.Cos(angle) * radius, Mathf.Sin(angle) * radius, 0), Quaternion.identity);
                         obj2.transform.SetParent(objectsParent);
                         obj2.GetComponent<BaseObject>().SetDirection(-obj2.transform.position.normalized);
                         medEnergyObjects.Add(obj2);
@@ -202,7 +202,7 @@ public class ObjectsManager : MonoBehaviour {
                         break;
                     }
                     else if (i == smallGamaRayObjects.Count - 1) {
-                        GameObject obj2 = Instantiate(gamaRay[0], new Vector3(Mathf.Cos(angle) * radius, Mathf.Sin(angle) * radius, 0), Quaternion.identity) as GameObject;
+                        GameObject obj2 = Instantiate(gamaRay[0], new Vector3(Mathf.Cos(angle) * radius, Mathf.Sin(angle) * radius, 0), Quaternion.identity);
                         obj2.transform.SetParent(objectsParent);
                         obj2.GetComponent<BaseObject>().SetDirection(-obj2.transform.position.normalized);
                         smallGamaRayObjects.Add(obj2);
@@ -219,7 +219,7 @@ public class ObjectsManager : MonoBehaviour {
                         break;
                     }
                     else if (i == medGamaRayObjects.Count - 1) {
-                        GameObject obj2 = Instantiate(gamaRay[1], new Vector3(Mathf.Cos(angle) * radius, Mathf.Sin(angle) * radius, 0), Quaternion.identity) as GameObject;
+                        GameObject obj2 = Instantiate(gamaRay[1], new Vector3(Mathf.Cos(angle) * radius, Mathf.Sin(angle) * radius, 0), Quaternion.identity);
                         obj2.transform.SetParent(objectsParent);
                         obj2.GetComponent<BaseObject>().SetDirection(-obj2.transform.position.normalized);
                         medGamaRayObjects.Add(obj2);
@@ -236,7 +236,7 @@ public class ObjectsManager : MonoBehaviour {
                         break;
                     }
                     else if (i == bigGamaRayObjects.Count - 1) {
-                        GameObject obj2 = Instantiate(gamaRay[2], new Vector3(Mathf.Cos(angle) * radius, Mathf.Sin(angle) * radius, 0), Quaternion.identity) as GameObject;
+                        GameObject obj2 = Instantiate(gamaRay[2], new Vector3(Mathf.Cos(angle) * radius, Mathf.Sin(angle) * radius, 0), Quaternion.identity);
                         obj2.transform.SetParent(objectsParent);
                         obj2.GetComponent<BaseObject>().SetDirection(-obj2.transform.position.normalized);
                         bigGamaRayObjects.Add(obj2);
@@ -266,7 +266,7 @@ public class ObjectsManager : MonoBehaviour {
                     break;
                 }
                 else if (j == smallGamaRayObjects.Count - 1) {
-                    GameObject obj2 = Instantiate(gamaRay[0], pos * 2, Quaternion.identity) as GameObject;
+                    GameObject obj2 = Instantiate(gamaRay[0], pos * 2, Quaternion.identity);
                     obj2.transform.SetParent(objectsParent);
                     obj2.GetComponent<BaseObject>().SetDirection(pos);
                     smallGamaRayObjects.Add(obj2);
@@ -283,7 +283,7 @@ public class ObjectsManager : MonoBehaviour {
                     break;
                 }
                 else if (j == medGamaRayObjects.Count - 1) {
-                    GameObject obj2 = Instantiate(gamaRay[1], pos * 2, Quaternion.identity) as GameObject;
+                    GameObject obj2 = Instantiate(gamaRay[1], pos * 2, Quaternion.identity);
                     obj2.transform.SetParent(objectsParent);
                     obj2.GetComponent<BaseObject>().SetDirection(pos);
                     medGamaRayObjects.Add(obj2);
@@ -300,7 +300,7 @@ public class ObjectsManager : MonoBehaviour {
                     break;
                 }
                 else if (j == bigGamaRayObjects.Count - 1) {
-                    GameObject obj2 = Instantiate(gamaRay[2], pos * 2, Quaternion.identity) as GameObject;
+                    GameObject obj2 = Instantiate(gamaRay[2], pos * 2, Quaternion.identity);
                     obj2.transform.SetParent(objectsParent);
                     obj2.GetComponent<BaseObject>().SetDirection(pos);
                     bigGamaRayObjects.Add(obj2);
