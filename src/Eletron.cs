@@ -12,7 +12,7 @@ public class Eletron : MonoBehaviour {
     public float maxPos = 10;
 
     private Vector3 distance;
-    private Vector3 rotationVector2;
+    private Vector3 rotationVector;
     private bool movedUp;
     private bool movedDown;
     private float rot;
@@ -67,8 +67,8 @@ public class Eletron : MonoBehaviour {
             // Negative, so positive input turns clockwise; this rotates the parent and carries the
             // electron around its orbit.
             rot = Input.GetAxis("Horizontal") * -speed * Time.deltaTime;
-            rotationVector2 = new Vector3(0, 0, rot);
-            transform.Rotate(rotationVector2);
+            rotationVector = new Vector3(0, 0, rot);
+            transform.Rotate(rotationVector);
         }
 
         // The latches reset only at neutral, so holding the stick jumps one ring per press.

@@ -39,7 +39,7 @@ public class Score : MonoBehaviour {
         if (running) {
             // Not clamped, so a gamma hit at 50 points leaves -50.
             score += amount;
-            uiManager.ChandeScoreText(score);
+            uiManager.ChangeScoreText(score);
         }
     }
 }

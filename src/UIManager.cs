@@ -6,7 +6,7 @@ public class UIManager : MonoBehaviour {
     [SerializeField] Text atomLifeText;
     [SerializeField] Image energyBar;
 
-    public void ChandeScoreText(int value) => scoreText.text = value.ToString();
+    public void ChangeScoreText(int value) => scoreText.text = value.ToString();
     public void ChangeAtomLife(int value) => atomLifeText.text = value.ToString();
     /// <summary>
     /// Fill is value over maxValue, so 30 of 120 gives 0.25; a zero maxValue gives no finite fill.
